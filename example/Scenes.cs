@@ -44,6 +44,7 @@ public static class Scenes {
 		b.tag = tag; b.tag1 = tag1; b.tag0 = tag0;
 		b.act = Tex("act"); b.pass = Tex("pass"); b.act1 = Tex("act1"); b.pass1 = Tex("pass1");
 		b.child = Shown("child", b.gameObject, 0, 0, 0);
+		b.gameObject.AddComponent<Renderer>();
 		return b;
 	}
 
@@ -181,6 +182,8 @@ public static class Scenes {
 		turret.bullet.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
 		var platform = Collided<platf>("platform", null, -12, -4.5f, 10);
 		platform.transform.localScale = new Vector3(3, 0.3f, 1);
+		// A plane turned to face the camera, like the level buttons: its own right points to -x.
+		platform.transform.rotation = Quaternion.Euler(90, 180, 0);
 		platform.gameObject.AddComponent<Renderer>();
 		platform.act = Tex("platform act"); platform.pass = Tex("platform pass");
 		var button = Collided<knopka>("switch", null, -16, -1.8f, 10, 0.4f);

@@ -178,7 +178,8 @@ namespace UnityEngine {
 
 		/// <summary>The scene is built at the end of the frame.</summary>
 		public static AsyncOperation LoadLevelAsync(int index) {
-			Host.pending = index;
+			if (index >= levelCount) Console.Error.WriteLine("Level " + index + " couldn't be loaded");
+			else Host.pending = index;
 			return Host.loading = new AsyncOperation();
 		}
 	}
@@ -201,7 +202,9 @@ namespace UnityEngine {
 
 	/// <summary>Set by the host before a frame; presses and releases last that one frame.</summary>
 	public static class Input {
-		public static Vector3 mousePosition;
+		static Vector3 mouse;
+		/// <summary>The first touch stands for the mouse while there is one.</summary>
+		public static Vector3 mousePosition { get { return touches.Count > 0 ? touches[0].position : mouse; } set { mouse = value; } }
 		public static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static List<Touch> touches = new List<Touch>();
 		static bool[] held = new bool[3], down = new bool[3], up = new bool[3];
