@@ -44,6 +44,7 @@ public static class Scenes {
 		b.tag = tag; b.tag1 = tag1; b.tag0 = tag0;
 		b.act = Tex("act"); b.pass = Tex("pass"); b.act1 = Tex("act1"); b.pass1 = Tex("pass1");
 		b.child = Shown("child", b.gameObject, 0, 0, 0);
+		b.child.renderer.material.mainTexture = b.pass;
 		b.gameObject.AddComponent<Renderer>();
 		return b;
 	}
@@ -54,6 +55,7 @@ public static class Scenes {
 		b.w1 = w1;
 		b.act = Tex("act"); b.pass = Tex("pass");
 		b.child = Shown("child", b.gameObject, 0, 0, 0);
+		b.child.renderer.material.mainTexture = b.pass;
 		return b;
 	}
 
@@ -134,25 +136,28 @@ public static class Scenes {
 		c.fon = Shown("fon", null, 0, 0, 20);
 		c.fon_p = Make("fon_p", null, 0, 0, 20, 2);
 		c.f = Shown("f", cam, -1, 4, 5, 0.5f);
-		c.t = Shown("t", cam, 0, 4, 5, 0.5f);
+		c.t = Shown("t", cam, 1, 4, 5, 0.5f);
+		c.t2 = Shown("t2", cam, 0, 4, 5, 0.5f);
 		c.num = Texs("digit", 10);
 		return c;
 	}
 
 	/// <summary>Scene 1, "1_1": the robot drives left past a turret, a platform and a switch to the end.</summary>
-	static void RobotLevel() {
+	static GameObject Find(GameObject parent, string name) { return parent.transform.FindChild(name).gameObject; }
+
+	public static void RobotLevel() {
 		clicker c = LevelCamera();
 		GameObject cam = c.gameObject;
 		GameObject robot = Make("robot", null, -3, 0, 10);
 		robot.tag = "Player";
 		robot.transform.rotation = Quaternion.Euler(0, 0, 90);
 		robot.AddComponent<Rigidbody>();
-		robot.AddComponent<BoxCollider>().size = new Vector3(1.2f, 1.2f, 1.2f);
+		robot.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 		var bot = robot.AddComponent<Robot>();
 		robot.AddComponent<Shar_Health>().wolk = robot;
 		// The robot's own x axis points up: Up and Down go along it, the sides along y.
-		bot.Up = Shown("Up", robot, 1, 0, 0, 0.6f);
-		bot.Down = Shown("Down", robot, -1, 0, 0, 0.6f);
+		bot.Up = Shown("Up", robot, 1, 0, 0);
+		bot.Down = Shown("Down", robot, -1, 0, 0);
 		bot.arms = Shown("arms", robot, 0.5f, 0, 0);
 		bot.legs = Shown("legs", robot, -0.5f, 0, 0);
 		bot.arms.transform.localScale = bot.legs.transform.localScale = new Vector3(0.5f, 1, 1);
@@ -161,9 +166,9 @@ public static class Scenes {
 		GameObject[] sides = new GameObject[6];
 		for (int i = 0; i < 6; i++) sides[i] = Trigger<check_trigger>(names[i], robot, (i % 3 == 0 ? 0 : i % 3 == 1 ? 0.8f : -0.8f), i < 3 ? 0.75f : -0.75f, 0, 0.3f).gameObject;
 		bot.C1 = sides[0]; bot.C1_1 = sides[1]; bot.C1_2 = sides[2]; bot.C2 = sides[3]; bot.C2_1 = sides[4]; bot.C2_2 = sides[5];
-		bot.U0 = Trigger<check_trigger>("U0", robot, 1.6f, 0, 0, 0.3f).gameObject;
-		bot.U1 = Trigger<check_trigger>("U1", robot, 1, 0.75f, 0, 0.3f).gameObject;
-		bot.D0 = Trigger<check_trigger>("D0", robot, -1.6f, 0, 0, 0.3f).gameObject;
+		bot.U0 = Trigger<check_trigger>("U0", bot.Up, 0.6f, 0, 0, 0.3f).gameObject;
+		bot.U1 = Trigger<check_trigger>("U1", bot.Up, 0, 0.75f, 0, 0.3f).gameObject;
+		bot.D0 = Trigger<check_trigger>("D0", bot.Down, -0.6f, 0, 0, 0.3f).gameObject;
 		TagAll(robot.transform, "Player");
 		bot.destr = new[] { bot.Up, bot.Down, bot.arms, bot.legs };
 		bot.deady = Host.Prefab("wreck");
@@ -187,7 +192,7 @@ public static class Scenes {
 		platform.gameObject.AddComponent<Renderer>();
 		platform.act = Tex("platform act"); platform.pass = Tex("platform pass");
 		var button = Collided<knopka>("switch", null, -16, -1.8f, 10, 0.4f);
-		button.gameObject.AddComponent<Renderer>();
+		button.gameObject.AddComponent<Renderer>().material.mainTexture = Tex("switch");
 		button.gameObject.AddComponent<Rigidbody>();
 		button.H = 2;
 		button.green = Tex("green");
@@ -198,7 +203,9 @@ public static class Scenes {
 		GameButton(9, cam, 7.5f, -2.5f, 5, robot);
 		GameButton(10, cam, 7.5f, -4, 5, robot);
 		GameObject pause = Make("pause", cam, 0, 0, 4);
-		GameButton(5, cam, 7.5f, 4, 5, pause);
+		c.q = GameButton(5, cam, 7.5f, 4, 5, pause).gameObject;
+		c.w = Find(cam, "game button 8");
+		c.e = Find(cam, "game button 10");
 		GameButton(6, pause, 0, 1.5f, 0, pause);
 		GameButton(2, pause, 0, 0, 0);
 		GameButton(3, pause, 0, -1.5f, 0);

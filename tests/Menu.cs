@@ -283,7 +283,7 @@ public class Menu : Game {
 	[InlineData(SystemLanguage.French, "language 2")]
 	[InlineData(SystemLanguage.Russian, "language 8")]
 	[InlineData(SystemLanguage.Korean, "language 14")]
-	[InlineData(SystemLanguage.English, "child")]
+	[InlineData(SystemLanguage.English, "pass")]
 	public void SystemLanguagePicksTheTexts(SystemLanguage language, string texture) {
 		Application.systemLanguage = language;
 		Load(0);
