@@ -21,6 +21,7 @@ public class RobotLevel : Game {
 	public void LevelStartPlacesCameraButtonsAndTheLevelNumber() {
 		Load(0);
 		Host.AddScene("2_12", Scenes.RobotLevel);
+		Host.AddScene("3_4", Scenes.RobotLevel);
 		Load(1);
 		clicker c = Camera.main.GetComponent<clicker>();
 		Assert.Equal(Prop * 5 - 1.5f, c.q.transform.localPosition.x, 3);
@@ -32,6 +33,9 @@ public class RobotLevel : Game {
 		c = Camera.main.GetComponent<clicker>();
 		Assert.Equal(new[] { "digit 2", "digit 1", "digit 2" }, new[] { c.f, c.t2, c.t }.Select(Shows));
 		Assert.Equal(2, Find<temper>("temper").state);
+		Load(4);
+		c = Camera.main.GetComponent<clicker>();
+		Assert.Equal(new[] { "digit 3", "digit 4" }, new[] { c.f, c.t }.Select(Shows));
 	}
 
 	[Fact]
@@ -151,6 +155,8 @@ public class RobotLevel : Game {
 	public void CameraFollowsTheRobotBetweenItsTwoLimits() {
 		Load(1);
 		Transform cam = Camera.main.transform;
+		Bot.transform.position = new Vector3(-8, 0, 10);
+		Player.Frames(1);
 		Assert.Equal(-Prop * 5, cam.position.x, 3);
 		Bot.transform.position = new Vector3(-14, 0, 10);
 		Player.Frames(1);

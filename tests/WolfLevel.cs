@@ -153,8 +153,9 @@ public class WolfLevel : Game {
 		Assert.Null(Find("lift"));
 		var wreck = Find<Rigidbody2D>("dead rabbit(Clone)");
 		Assert.True(wreck.velocity.y > 0 && wreck.angularVelocity < 0);
+		Seconds(1.5f);
 		Assert.Null(Find("game button 3"));
-		Seconds(2);
+		Seconds(0.6f);
 		Assert.NotNull(Find("game button 3"));
 	}
 
