@@ -41,12 +41,12 @@ public static class Program {
 				y += Math.Max(-0.25f, Math.Min(0.25f, aim - y));
 				Input.mousePosition = Player.OnScreen(new Vector3(lift.transform.position.x, y, lift.transform.position.z));
 			}
-			if (frame % 50 == 0) Console.WriteLine("lift at y {0:F1}, wolves left {1}", lift != null ? lift.transform.position.y : y, UnityEngine.Object.FindObjectsOfType(typeof(wolf_animator)).Length);
+			if (frame % 50 == 0) Console.WriteLine("lift at y {0:F1}, wolves on screen {1}", lift != null ? lift.transform.position.y : y, UnityEngine.Object.FindObjectsOfType(typeof(wolf_animator)).Length);
 			Player.Frames(1);
 		}
 		Input.SetMouseButton(1, false);
 		Player.Frames(200);
-		Console.WriteLine("win: {0} stars shown, hearts left {1}", GameObject.FindObjectsOfType(typeof(Win_menu)).Length == 0 ? 0 : new[] { "star 1", "star 2", "star 3" }.Count(s => GameObject.Find(s) != null), UnityEngine.Object.FindObjectOfType<hearts_killers>().lives);
+		Console.WriteLine("win: {0} stars shown, hearts left {1}", new[] { "star 1", "star 2", "star 3" }.Count(s => GameObject.Find(s) != null), UnityEngine.Object.FindObjectOfType<hearts_killers>().lives);
 		Console.WriteLine("tap menu on the win screen");
 		Player.Tap(GameObject.Find("game button 3"));
 		Player.Frames(2);
