@@ -9,7 +9,7 @@ public static class Scenes {
 		Host.AddScene("1_2", WolfLevel);
 	}
 
-	public static Texture2D Tex(string name) { return new Texture2D(1, 1) { name = name }; }
+	static Texture2D Tex(string name) { return new Texture2D(1, 1) { name = name }; }
 
 	static Texture2D[] Texs(string name, int count) {
 		var all = new Texture2D[count];
@@ -17,7 +17,7 @@ public static class Scenes {
 		return all;
 	}
 
-	public static GameObject Make(string name, GameObject parent, float x, float y, float z, float scale = 1) {
+	static GameObject Make(string name, GameObject parent, float x, float y, float z, float scale = 1) {
 		var go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.localPosition = new Vector3(x, y, z);
@@ -26,7 +26,7 @@ public static class Scenes {
 	}
 
 	/// <summary>An object with a renderer showing a blank texture.</summary>
-	public static GameObject Shown(string name, GameObject parent, float x, float y, float z, float scale = 1) {
+	static GameObject Shown(string name, GameObject parent, float x, float y, float z, float scale = 1) {
 		GameObject go = Make(name, parent, x, y, z, scale);
 		go.AddComponent<Renderer>().material.mainTexture = Tex(name);
 		return go;
@@ -49,7 +49,7 @@ public static class Scenes {
 		return b;
 	}
 
-	public static gamebuttons GameButton(int clas, GameObject parent, float x, float y, float z, GameObject w1 = null) {
+	static gamebuttons GameButton(int clas, GameObject parent, float x, float y, float z, GameObject w1 = null) {
 		var b = Collided<gamebuttons>("game button " + clas, parent, x, y, z, 1.2f);
 		b.clas = clas;
 		b.w1 = w1;

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>Scene 0: the menu's jobs, by the player's input where the player has one.</summary>
 public class Menu : Game {
-	static menucamera Input1 { get { return Camera.main.GetComponent<menucamera>(); } }
+	static menucamera MenuCamera { get { return Camera.main.GetComponent<menucamera>(); } }
 	static Control Control { get { return Camera.main.GetComponent<Control>(); } }
 	static string Shows(GameObject go) { return go.renderer.material.mainTexture.name; }
 
@@ -67,16 +67,16 @@ public class Menu : Game {
 		OpenWorldScreen();
 		Assert.Null(Find("menu"));
 		Assert.NotNull(Find("q1"));
-		Assert.Equal(2, Input1.state);
+		Assert.Equal(2, MenuCamera.state);
 		Player.Tap(Find("world 1"));
 		Player.Tap(Find("button 12"));
 		Assert.Null(Find("q2"));
 		Assert.NotNull(Find("w1"));
-		Assert.Equal(2, Input1.state);
+		Assert.Equal(2, MenuCamera.state);
 		Player.Tap(Find("button 11"));
 		Assert.NotNull(Find("menu"));
 		Assert.Null(Find("q1"));
-		Assert.Equal(1, Input1.state);
+		Assert.Equal(1, MenuCamera.state);
 	}
 
 	[Fact]
@@ -108,7 +108,7 @@ public class Menu : Game {
 		Load(0);
 		button b = Find<button>("button 2");
 		b.clas = 7;
-		b.tag = Input1.e;
+		b.tag = MenuCamera.e;
 		b.tag1 = b.tag2 = Find("button 3");
 		b.tag0 = Find("button 4");
 		b.SendMessage("click", 1);
@@ -168,10 +168,10 @@ public class Menu : Game {
 		Assert.False(Application.quitAsked);
 		Assert.Null(Application.openedURL);
 		Assert.Equal("pass", Shows(Find<button>("button 2").child));
-		Input1.state = 0;
+		MenuCamera.state = 0;
 		Player.Tap(Find("button 2"));
 		Assert.False(Application.quitAsked);
-		Input1.state = 1;
+		MenuCamera.state = 1;
 		Application.platform = RuntimePlatform.Android;
 		Input.touches.Add(new Touch { position = Player.OnScreen(Find("button 2").transform.position), phase = TouchPhase.Began });
 		Player.Frames(1);
@@ -272,7 +272,7 @@ public class Menu : Game {
 		Load(0);
 		Assert.Null(Find("q1"));
 		Assert.NotNull(Find("q2"));
-		Assert.Equal(1, Input1.state);
+		Assert.Equal(1, MenuCamera.state);
 		Assert.Equal(18, Control.w1.GetComponent<menuslider>().offset);
 		Assert.Equal(-18, Control.w2.transform.localPosition.x);
 		Assert.Equal(2, Find<button_loader>("1").cheese_ind);

@@ -164,8 +164,8 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		public static RuntimePlatform platform;
-		public static SystemLanguage systemLanguage;
+		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		/// <summary>What OpenURL and Quit were asked, kept for the host.</summary>
 		public static string openedURL;
 		public static bool quitAsked;
