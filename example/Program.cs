@@ -15,7 +15,7 @@ public static class Program {
 		Player.Tap(GameObject.Find("button 1"));
 		Console.WriteLine("tap Play: main menu {0}, world screen {1}, menucamera state {2}", Shown("menu"), Shown("q1"), Camera.main.GetComponent<menucamera>().state);
 		Player.Tap(GameObject.Find("world 1"));
-		Console.WriteLine("tap world 1: level screen {0}, level buttons {1}", Shown("q2"), FindLevelButtons());
+		Console.WriteLine("tap world 1: level screen {0}, level buttons {1}", Shown("q2"), LevelStatuses());
 		Console.WriteLine("tap level 1:");
 		Player.Tap(GameObject.Find("1"));
 		Console.WriteLine("loading bar drawn: {0}", string.Join(", ", GUI.drawn.Select(d => string.Format("{0} {1:F0} px wide", d.Value.name, d.Key.width))));
@@ -52,11 +52,11 @@ public static class Program {
 		Player.Frames(2);
 
 		Console.WriteLine("menu: level screen {0} for world {1}, world screen {2}", Shown("q2"), GameObject.Find("temper").GetComponent<temper>().state, Shown("q1"));
-		Console.WriteLine("level screen statuses for world 1: {0}", FindLevelButtons());
+		Console.WriteLine("level screen statuses for world 1: {0}", LevelStatuses());
 		Console.WriteLine("saved progress: \"0\" = {0}, \"1\" = {1}, \"2\" = {2}", PlayerPrefs.GetInt("0"), PlayerPrefs.GetInt("1"), PlayerPrefs.GetInt("2"));
 	}
 
-	static string FindLevelButtons() {
+	static string LevelStatuses() {
 		return string.Join(" ", Enumerable.Range(1, 20).Select(n => GameObject.Find(n.ToString()).GetComponent<button_loader>().cheese_ind));
 	}
 }

@@ -19,6 +19,11 @@ public abstract class Game {
 		Player.Frames(2);
 	}
 
+	/// <summary>Runs the frames of that much game time, 0.02 s each.</summary>
+	protected static void Seconds(float seconds) { Player.Frames((int)Math.Round(seconds / 0.02f)); }
+
+	protected static string Shows(GameObject go) { return go.renderer.material.mainTexture.name; }
+
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 
 	protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

@@ -6,7 +6,6 @@ using Xunit;
 public class Menu : Game {
 	static menucamera MenuCamera { get { return Camera.main.GetComponent<menucamera>(); } }
 	static Control Control { get { return Camera.main.GetComponent<Control>(); } }
-	static string Shows(GameObject go) { return go.renderer.material.mainTexture.name; }
 
 	/// <summary>Presses at the object, moves by dx pixels, and releases there.</summary>
 	static void Drag(GameObject from, float dx) {

@@ -6,9 +6,6 @@ using Xunit;
 public class RobotLevel : Game {
 	static Robot Bot { get { return Find<Robot>("robot"); } }
 	static float Prop { get { return 1f * Screen.width / Screen.height; } }
-	static string Shows(GameObject go) { return go.renderer.material.mainTexture.name; }
-
-	static void Seconds(float seconds) { Player.Frames((int)System.Math.Round(seconds / 0.02f)); }
 
 	static GameObject Block(float x, float y) {
 		var block = new GameObject("block");

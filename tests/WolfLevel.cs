@@ -8,8 +8,6 @@ using Object = UnityEngine.Object;
 public class WolfLevel : Game {
 	static hearts_killers Lives { get { return Object.FindObjectOfType<hearts_killers>(); } }
 
-	static void Seconds(float seconds) { Player.Frames((int)Math.Round(seconds / 0.02f)); }
-
 	static int Shown(wolf_animator wolf) { return Array.FindIndex(wolf.wolfs, f => f.active); }
 
 	static wolf_animator[] Walking() {

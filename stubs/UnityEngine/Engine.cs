@@ -251,8 +251,7 @@ namespace UnityEngine {
 	public class Texture : Object { }
 
 	public class Texture2D : Texture {
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Material {
