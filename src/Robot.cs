@@ -81,8 +81,11 @@ public class Robot : MonoBehaviour {
             if (transform.position.x < end.transform.position.x) {
                 if (Application.loadedLevel + 1 < Application.levelCount) {
                     // Marks this level with 1 and the previous one with 2 before loading the next;
-                    // after the last level it goes back to scene 0.
-                    PlayerPrefs.SetInt(string.Format("{0}", (Application.loadedLevel)), 1);
+                    // after the last level it goes back to scene 0. A status already saved for this
+                    // level is kept, so replaying a done level loses no progress.
+                    if (!PlayerPrefs.HasKey(string.Format("{0}", (Application.loadedLevel)))) {
+                        PlayerPrefs.SetInt(string.Format("{0}", (Application.loadedLevel)), 1);
+                    }
                     PlayerPrefs.SetInt(string.Format("{0}", (Application.loadedLevel-1)), 2);
                     Application.LoadLevelAsync(Application.loadedLevel+1);
                 }

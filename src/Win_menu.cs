@@ -73,7 +73,7 @@ public class Win_menu : MonoBehaviour {
         // finished. At 6 units per second, shrinking from 8 to 2 takes about one second per star.
         if (i == 1)
         {
-            star1.transform.localScale -= new Vector3(Time.deltaTime * 6, Time.deltaTime * 6, 1);
+            star1.transform.localScale -= new Vector3(Time.deltaTime * 6, Time.deltaTime * 6, 0);
             if (star1.transform.localScale.x < 2)
             {
                 star1.transform.localScale = new Vector3(2, 2, 1);
@@ -91,7 +91,7 @@ public class Win_menu : MonoBehaviour {
 
         if (i == 2)
         {
-            star2.transform.localScale -= new Vector3(Time.deltaTime * 6, Time.deltaTime * 6, 1);
+            star2.transform.localScale -= new Vector3(Time.deltaTime * 6, Time.deltaTime * 6, 0);
             if (star2.transform.localScale.x < 2)
             {
                 star2.transform.localScale = new Vector3(2, 2, 1);
@@ -109,7 +109,7 @@ public class Win_menu : MonoBehaviour {
 
         if (i == 3)
         {
-            star3.transform.localScale -= new Vector3(Time.deltaTime * 6, Time.deltaTime * 6, 1);
+            star3.transform.localScale -= new Vector3(Time.deltaTime * 6, Time.deltaTime * 6, 0);
             if (star3.transform.localScale.x < 2)
             {
                 star3.transform.localScale = new Vector3(2, 2, 1);

@@ -129,6 +129,7 @@ public class gamebuttons : MonoBehaviour {
                 Application.LoadLevelAsync(0);
                 break;
             case 4:
+                Time.timeScale = 1;
                 // After the last scene, next returns to scene 0.
                 if (Application.levelCount != Application.loadedLevel + 1) {
                     Application.LoadLevelAsync(Application.loadedLevel + 1);

@@ -181,6 +181,13 @@ public class RobotLevel : Game {
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(1, PlayerPrefs.GetInt("3"));
 		Assert.Equal(2, PlayerPrefs.GetInt("2"));
+
+		PlayerPrefs.SetInt("1", 4);
+		Load(1);
+		Bot.transform.position = new Vector3(-31, 0, 10);
+		Seconds(0.7f);
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(4, PlayerPrefs.GetInt("1"));
 	}
 
 	[Fact]
@@ -309,6 +316,7 @@ public class RobotLevel : Game {
 		Player.Tap(Find("game button 5"));
 		Player.Tap(Find("game button 4"));
 		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 		Host.AddScene("1_3", Scenes.RobotLevel);
 		Load(3);
 		Player.Tap(Find("game button 5"));
