@@ -37,10 +37,10 @@ public class Robot : MonoBehaviour {
     private bool dead;
     public GameObject deady;
     public GameObject [] destr;
-    private float time;
+    private float startTime;
 
     void Start() {
-        time = Time.time;
+        startTime = Time.time;
     }
     
     void die() {
@@ -75,7 +75,7 @@ public class Robot : MonoBehaviour {
     /// has died.
     /// </summary>
     void FixedUpdate() {
-        if (!dead && Time.time - time > 0.5f){
+        if (!dead && Time.time - startTime > 0.5f){
             // The level counts as finished when the robot is left of the end marker, so levels run
             // toward negative x.
             if (transform.position.x < end.transform.position.x) {
@@ -114,8 +114,7 @@ public class Robot : MonoBehaviour {
                 c2 = true;
             }
             float time = Time.fixedDeltaTime;
-            bool rectov = false;
-            Vector3 temp = Vector3.zero;
+            Vector3 push = Vector3.zero;
             if (Application.platform != RuntimePlatform.Android) {
                 // Keyboard input only fills X and Y when an on-screen button has not already set
                 // them this step, so touch input wins.
@@ -168,10 +167,10 @@ public class Robot : MonoBehaviour {
                 else {
                     // Movement is negative x for positive X, so with level end on the left,
                     // rolling right means positive X.
-                    temp.x = -2.3f * X * k * time;
+                    push.x = -2.3f * X * k * time;
                 }
             }
-            rigidbody.velocity += temp*10;
+            rigidbody.velocity += push*10;
             // Horizontal speed is clamped to plus or minus 5 times k after the push.
             if (rigidbody.velocity.x > 5*k) {
                 rigidbody.velocity = new Vector3(5 * k, rigidbody.velocity.y, rigidbody.velocity.z);
