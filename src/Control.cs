@@ -72,11 +72,10 @@ public class Control : MonoBehaviour {
 		// rows give 5 columns at x = -2..2 for L = 4.
 		for (int i=0; i<shag; i++){
 			GameObject go1 = Instantiate(but, new Vector3(-L/2 + i%(shag/ryadov)*L/(shag/ryadov - 1), y2 - (i/(shag/ryadov))*2, 0), Quaternion.Euler(90,180,0)) as GameObject;
-			GameObject quad1 = Instantiate(quad, new Vector3(-L/2 + i%(shag/ryadov)*L/(shag/ryadov - 1), y2 + 0.1f - (i/(shag/ryadov))*2, -1), Quaternion.Euler(0,0,0)) as GameObject;
+			GameObject quad1 = Instantiate(quad, new Vector3(-L/2 + i%(shag/ryadov)*L/(shag/ryadov - 1), y2 + 0.1f - (i/(shag/ryadov))*2, -1), Quaternion.identity) as GameObject;
 			quad1.renderer.material.mainTexture = numbers[i];
 			go1.SendMessage("setClas", i+1);
 			go1.SendMessage("setClas2", kol_urovnei_vsego/kol_mirov);
-			go1.name = (i+1).ToString();
 			go1.name = (i+1).ToString();
 			quad1.transform.parent = go1.transform;
 			go1.transform.parent = parent.transform;

@@ -91,7 +91,7 @@ public class button : MonoBehaviour {
 					}
 					break;
 				case 9 :
-					Instantiate(tag1, Camera.main.transform.position, Quaternion.EulerAngles(0,0,0));
+					Instantiate(tag1, Camera.main.transform.position, Quaternion.identity);
 					tag.SetActiveRecursively(false);
 					break;
 				case 10 :

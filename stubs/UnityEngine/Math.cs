@@ -44,14 +44,10 @@ namespace UnityEngine {
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(rad / 2));
 		}
 
-		/// <summary>Radians; the rotation about z comes first, then x, then y.</summary>
-		public static Quaternion EulerAngles(float x, float y, float z) {
-			return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
-		}
-
+		/// <summary>Degrees; the rotation about z comes first, then x, then y.</summary>
 		public static Quaternion Euler(float x, float y, float z) {
 			float d = (float)Math.PI / 180;
-			return EulerAngles(x * d, y * d, z * d);
+			return Axis(y * d, 0, 1, 0) * Axis(x * d, 1, 0, 0) * Axis(z * d, 0, 0, 1);
 		}
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
