@@ -10,7 +10,7 @@ public class gamebuttons : MonoBehaviour {
     public Texture2D pass;
 
     private bool hited;
-    private bool temp_h;
+    private bool highlighted;
     // 0 - up, down
     // 1 - start
     // 2 - replay
@@ -29,7 +29,7 @@ public class gamebuttons : MonoBehaviour {
         switch(clas)
         {
             case 0:
-                w1.transform.position = new Vector3(w1.transform.position.x , GetComponent<Transform>().position.y, w1.transform.position.z);
+                w1.transform.position = new Vector3(w1.transform.position.x , transform.position.y, w1.transform.position.z);
                 break;
             default:
                 break;
@@ -40,7 +40,7 @@ public class gamebuttons : MonoBehaviour {
         if (pass != null) {
             // hit must arrive each frame before LateUpdate; the texture and size change only on
             // the edge between hit and not hit.
-            if (hited && !temp_h) {
+            if (hited && !highlighted) {
                 if (clas == 0) {
                     // The slider's collider is widened while held so a dragging finger does not
                     // slip off it, and reset when released.
@@ -53,14 +53,14 @@ public class gamebuttons : MonoBehaviour {
                 else {
                     child.renderer.material.mainTexture = act;
                 }
-                temp_h = true;
+                highlighted = true;
             }
-            if (!hited && temp_h) {
+            if (!hited && highlighted) {
                 if (clas == 0) {
                     gameObject.GetComponent<SphereCollider>().radius = 0.38f;
                 }
                 child.renderer.material.mainTexture = pass;
-                temp_h = false;
+                highlighted = false;
             }
             hited = false;
         }

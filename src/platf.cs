@@ -6,7 +6,7 @@ public class platf : MonoBehaviour {
     public Texture2D act;
     public Texture2D pass;
     private bool back;
-    private float dist;
+    private float target;
     private float start;
     private bool cach;
     public bool goo;
@@ -17,7 +17,7 @@ public class platf : MonoBehaviour {
         start = transform.position.x;
         // Target is diap units toward negative x; the sign of diap picks which way the comparisons
         // run.
-        dist = transform.position.x - diap;
+        target = transform.position.x - diap;
     }
 
     void FixedUpdate() {
@@ -29,12 +29,12 @@ public class platf : MonoBehaviour {
             // stops and shows the idle texture.
             if(!Physics.Raycast(transform.position, Vector3.down, 1f)) {
                 if (act) {
-                    renderer.material.mainTexture = (Texture)act;
+                    renderer.material.mainTexture = act;
                 }
                 if (!back) {
                     // Moves toward the target, then flips back and returns until start is reached,
                     // so it shuttles between the two.
-                    if ((diap < 0 && transform.position.x < dist) || (diap > 0 && transform.position.x > dist)) {
+                    if ((diap < 0 && transform.position.x < target) || (diap > 0 && transform.position.x > target)) {
                         transform.Translate(Vector3.right*Time.fixedDeltaTime*speed);
                     }
                     else {
@@ -52,7 +52,7 @@ public class platf : MonoBehaviour {
             }
             else {
                 if (pass) {
-                    renderer.material.mainTexture = (Texture)pass;
+                    renderer.material.mainTexture = pass;
                 }
             }
             RaycastHit hit;
