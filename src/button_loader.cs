@@ -60,11 +60,11 @@ public class button_loader : MonoBehaviour {
 		}
 	}
 	
-	private void setClas(int classs) {
-		clas = classs ;
+	private void setClas(int number) {
+		clas = number ;
 	}
 	
-	private void setClas2(int classs) {
-		step = classs ;
+	private void setClas2(int per_world) {
+		step = per_world ;
 	}
 }

@@ -15,7 +15,7 @@ public class menucamera : MonoBehaviour {
 	public GameObject t;
 	public GameObject container;
 	public int state = 1;
-	private GameObject temp = null;
+	private GameObject pressed = null;
 	
 	void  Start (){
 		// Aspect ratio as a float; 1920x1080 gives 1.78. Positions use ±prop*5 so the corner
@@ -74,9 +74,9 @@ public class menucamera : MonoBehaviour {
 					if (touch.phase == TouchPhase.Ended){
 						exit = true;
 				}
-					if (touch.phase == TouchPhase.Canceled && temp != null){
-						temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
-						temp = null;
+					if (touch.phase == TouchPhase.Canceled && pressed != null){
+						pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+						pressed = null;
 					}
 				}
 			}else{
@@ -84,9 +84,9 @@ public class menucamera : MonoBehaviour {
 				x2 = Input.mousePosition.x;
 				enter = true;
 				// A right-button press while the left is held cancels the pressed button.
-				if (Input.GetMouseButtonDown(1) && temp != null){
-						temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
-						temp = null;
+				if (Input.GetMouseButtonDown(1) && pressed != null){
+						pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+						pressed = null;
 					}
 
 			}
@@ -106,26 +106,26 @@ public class menucamera : MonoBehaviour {
 					RaycastHit hit;
 					if (	Physics.Raycast ( ray,	out hit, 100 ) ){
 						if (first){
-								temp = 	hit.collider.gameObject;
+								pressed = 	hit.collider.gameObject;
 								hit.collider.gameObject.SendMessage("hit", state, SendMessageOptions.DontRequireReceiver);
 						}
-						if (temp == hit.collider.gameObject){
+						if (pressed == hit.collider.gameObject){
 							if (exit){
 								hit.collider.gameObject.SendMessage("click", state, SendMessageOptions.DontRequireReceiver);
-								temp = null;
+								pressed = null;
 							}
-						}else if (temp != null){
-							temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
-							temp = null;
+						}else if (pressed != null){
+							pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+							pressed = null;
 						}
 						
 					} else {
-						if (temp != null){
-							temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
-							temp = null;
+						if (pressed != null){
+							pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+							pressed = null;
 						}
 						if (first)
-							temp = null;
+							pressed = null;
 					}
 				}else{
 					if (x1 >0){
@@ -135,15 +135,15 @@ public class menucamera : MonoBehaviour {
 					Ray ray = camera.ScreenPointToRay (Input.mousePosition);
 					RaycastHit hit;
 					if (	Physics.Raycast ( ray,	out hit, 100 ) ){
-						if (Mathf.Abs(x1-x2) > width2 && temp != null){
-								temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
-								temp = null;
+						if (Mathf.Abs(x1-x2) > width2 && pressed != null){
+								pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+								pressed = null;
 							}
 						if (first){
-							temp = 	hit.collider.gameObject;
+							pressed = 	hit.collider.gameObject;
 							hit.collider.gameObject.SendMessage("hit", state, SendMessageOptions.DontRequireReceiver);
 						}
-						if (temp == hit.collider.gameObject){
+						if (pressed == hit.collider.gameObject){
 							if (exit){
 								// A release within width2 of the press is a tap: click, then
 								// container back. A longer drag cancels the button and moves a
@@ -151,21 +151,21 @@ public class menucamera : MonoBehaviour {
 								if (Mathf.Abs(x1-x2) <= width2){
 									hit.collider.gameObject.SendMessage("click", state,SendMessageOptions.DontRequireReceiver);
 									container.SendMessage("back", -1, SendMessageOptions.DontRequireReceiver);
-									temp = null;
+									pressed = null;
 								} else {
-									temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+									pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
 									if (x2 > x1){
 										container.SendMessage("move", -1, SendMessageOptions.DontRequireReceiver);
 									} else {
 										container.SendMessage("move", 1, SendMessageOptions.DontRequireReceiver);
 									}
-									temp = null;
+									pressed = null;
 								}
 							}
 						}else {
-							if (temp != null){
-								temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
-								temp = null;
+							if (pressed != null){
+								pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+								pressed = null;
 							}
 							if (exit){
 								if (Mathf.Abs(x1-x2) > width2){
@@ -179,12 +179,12 @@ public class menucamera : MonoBehaviour {
 						}
 						
 					}  else {
-						if (temp != null){
-							temp.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
-							temp = null;
+						if (pressed != null){
+							pressed.SendMessage("gone", state, SendMessageOptions.DontRequireReceiver);
+							pressed = null;
 						}
 						if (first)
-							temp = null;
+							pressed = null;
 					}
 					
 					}

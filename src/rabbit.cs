@@ -23,10 +23,10 @@ public class rabbit : MonoBehaviour {
         wheel.transform.Rotate(Vector3.fwd*60*(transform.position.y - lastY));
         r1.renderer.material.SetTextureOffset("_MainTex", new Vector2(transform.position.y - lastY, 0));
         // Stretch grows as the rabbit descends; at y 1.15 it is exactly 3.5.
-        float time = (1.15f - transform.position.y) + 3.5f;
-        r2.transform.localScale = new Vector3(1, time, 1);
+        float stretch = (1.15f - transform.position.y) + 3.5f;
+        r2.transform.localScale = new Vector3(1, stretch, 1);
         r2_2.renderer.material.SetTextureOffset("_MainTex", new Vector2(transform.position.y - lastY, 0));
-        r2_2.renderer.material.SetTextureScale("_MainTex", new Vector2(time, 1));
+        r2_2.renderer.material.SetTextureScale("_MainTex", new Vector2(stretch, 1));
         lastY = transform.position.y;
         if (Input.GetMouseButton(1) && Application.platform != RuntimePlatform.Android) {
             shoot();
