@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Scene 0: the menu's jobs, by the player's input where the player has one.</summary>
+/// <summary>Scene 0: the menu, played by the player's input where the player has one.</summary>
 public class Menu : Game {
 	static menucamera MenuCamera { get { return Camera.main.GetComponent<menucamera>(); } }
 	static Control Control { get { return Camera.main.GetComponent<Control>(); } }

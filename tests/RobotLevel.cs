@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Scene 1, "1_1": the robot level's jobs.</summary>
+/// <summary>Scene 1, "1_1": the robot level.</summary>
 public class RobotLevel : Game {
 	static Robot Bot { get { return Find<Robot>("robot"); } }
 	static float Prop { get { return 1f * Screen.width / Screen.height; } }

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Scene 2, "1_2": the wolf level's jobs.</summary>
+/// <summary>Scene 2, "1_2": the wolf level.</summary>
 public class WolfLevel : Game {
 	static hearts_killers Lives { get { return Object.FindObjectOfType<hearts_killers>(); } }
 
